@@ -111,7 +111,7 @@ namespace UnityEngine
 			scene.Add(go);
 		}
 
-		internal static IEnumerable<GameObject> Active() => scene.Where(g => g.activeInHierarchy);
+		public static IEnumerable<GameObject> Active() => scene.Where(g => g.activeInHierarchy);
 
 		static IEnumerable<GameObject> Tree(GameObject go) => new[] { go }.Concat(go.transform.children.SelectMany(t => Tree(t.gameObject)));
 
