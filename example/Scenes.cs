@@ -291,8 +291,8 @@ public static class Scenes
 		player.kinokoScremSound = Clip("kinokoScremSound");
 		With<NabeRoteto>(Obj("NabeLid", 0, -3.5f));
 
-		GameObject floor = Obj("Floor", 0, -5.5f, size: 10);
-		floor.GetComponent<Collider>().size = new Vector3(10, 1, 2);
+		GameObject floor = Obj("Floor", 0, -5.5f);
+		With<Collider>(floor).size = new Vector3(10, 1, 2);
 		With<AudioSource>(floor);
 		NabeMissSound miss = With<NabeMissSound>(floor);
 		miss.nabeMissVegSound = Clip("nabeMissVegSound");

@@ -44,7 +44,7 @@ namespace UnityEngine
 		public bool enabled = true;
 
 		// material is this renderer's own copy of sharedMaterial, made on first use.
-		public Material material { get => own ??= new Material(shared ?? new Material()); set => own = value; }
+		public Material material => own ??= new Material(shared ?? new Material());
 		public Material sharedMaterial { get => own ?? shared; set { shared = value; own = null; } }
 
 		internal void Copied() { shared = sharedMaterial; own = null; }
@@ -96,7 +96,6 @@ namespace UnityEngine
 	// A box in x and z, size in world units around the object's position.
 	public sealed class Collider : Component
 	{
-		public bool enabled = true;
 		public Vector3 size = Vector3.one;
 
 		internal bool Holds(float x, float z) => Mathf.Abs(x - transform.position.x) <= size.x / 2 && Mathf.Abs(z - transform.position.z) <= size.z / 2;

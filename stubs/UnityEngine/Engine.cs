@@ -234,7 +234,7 @@ namespace UnityEngine
 				if (r.useGravity) r.velocity.z -= Gravity * Time.deltaTime;
 				r.transform.position += r.velocity * Time.deltaTime;
 			}
-			List<Collider> colliders = Active().Select(g => g.GetComponent<Collider>()).Where(c => c && c.enabled).ToList();
+			List<Collider> colliders = Active().Select(g => g.GetComponent<Collider>()).Where(c => c).ToList();
 			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)

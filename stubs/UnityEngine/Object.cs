@@ -61,7 +61,6 @@ namespace UnityEngine
 
 		internal void SetTransform(Transform t) => transform = t;
 
-		public bool activeSelf => selfActive;
 		public bool activeInHierarchy => selfActive && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public bool active { get => activeInHierarchy; set => SetActive(value); }
 		public void SetActive(bool value) => Engine.SetActive(this, value, false);

@@ -72,7 +72,7 @@ namespace UnityEngine
 			Collider best = Engine.Active()
 				.Where(g => (layerMask & (1 << g.layer)) != 0)
 				.Select(g => g.GetComponent<Collider>())
-				.Where(c => c && c.enabled && c.Holds(ray.origin.x, ray.origin.z))
+				.Where(c => c && c.Holds(ray.origin.x, ray.origin.z))
 				.OrderByDescending(c => c.transform.position.y).FirstOrDefault();
 			hitInfo = best ? new RaycastHit { transform = best.transform, point = new Vector3(ray.origin.x, best.transform.position.y, ray.origin.z) } : default;
 			return best;
