@@ -50,9 +50,7 @@ public sealed class Game : IDisposable
 		return condition();
 	}
 
-	// Tilts the phone toward the lowest falling item with one of these tags, frame by frame.
-	public string Catch(float seconds, params string[] tags) => Catch(seconds, () => false, tags);
-
+	// Tilts the phone toward the lowest falling item with one of these tags, frame by frame, until stop holds.
 	public string Catch(float seconds, Func<bool> stop, params string[] tags)
 	{
 		int from = output.GetStringBuilder().Length;

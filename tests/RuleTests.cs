@@ -76,7 +76,7 @@ public class RuleTests
 	static void Replay(Game game, int level)
 	{
 		GameSetting.GameLevel = level;
-		Host.Run("quit");
+		game.Play("quit");
 		game.Restart("MainStage");
 	}
 

@@ -235,13 +235,11 @@ namespace UnityEngine
 				r.transform.position += r.velocity * Time.deltaTime;
 			}
 			List<Collider> colliders = Active().Select(g => g.GetComponent<Collider>()).Where(c => c).ToList();
+			List<bool> moving = colliders.Select(c => (bool)c.GetComponent<Rigidbody>()).ToList();
 			HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
-				{
-					Collider a = colliders[i], b = colliders[j];
-					if ((a.GetComponent<Rigidbody>() || b.GetComponent<Rigidbody>()) && a.Overlaps(b)) touching.Add((a, b));
-				}
+					if ((moving[i] || moving[j]) && colliders[i].Overlaps(colliders[j])) touching.Add((colliders[i], colliders[j]));
 			List<(Collider, Collider)> entered = touching.Where(p => !contacts.Contains(p)).ToList();
 			contacts = touching;
 			foreach ((Collider a, Collider b) in entered)
