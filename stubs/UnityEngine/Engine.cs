@@ -321,10 +321,8 @@ namespace UnityEngine
 			if (!obj) return;
 			if (obj is GameObject go)
 			{
-				List<GameObject> tree = Tree(go).ToList();
-				foreach (GameObject g in tree.Where(g => g.live && g.activeInHierarchy).ToList()) Deactivate(g);
 				go.transform.parent = null;
-				foreach (GameObject g in tree) Remove(g);
+				Unload(Tree(go).ToList());
 			}
 			else if (obj is Component c)
 			{
@@ -337,6 +335,13 @@ namespace UnityEngine
 				c.destroyed = true;
 			}
 			else obj.destroyed = true;
+		}
+
+		// The active ones get OnDisable first, then all are removed.
+		static void Unload(List<GameObject> objects)
+		{
+			foreach (GameObject g in objects.Where(g => g.live && g.activeInHierarchy).ToList()) Deactivate(g);
+			foreach (GameObject g in objects) Remove(g);
 		}
 
 		static void Remove(GameObject g)
@@ -363,9 +368,7 @@ namespace UnityEngine
 				Print("error unknown scene " + name);
 				return;
 			}
-			List<GameObject> old = scene.Where(g => !Kept(g)).ToList();
-			foreach (GameObject g in old.Where(g => g.activeInHierarchy).ToList()) Deactivate(g);
-			foreach (GameObject g in old) Remove(g);
+			Unload(scene.Where(g => !Kept(g)).ToList());
 			Time.levelStart = Time.now;
 			Build(name, build);
 			foreach (AsyncOperation op in loading) op.isDone = true;
