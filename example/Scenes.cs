@@ -215,7 +215,7 @@ public static class Scenes
 		touch.mozyaDieSound = Clip("mozyaDieSound");
 		touch.pauseObj = Inactive(Obj("PauseMenu", y: 3));
 		Child(Button("Continue", 0, 1, "Continue", 2, 3), touch.pauseObj);
-		Child(Button("BackToMenu", 0, -0.5f, "BackToMenu", 1.4f, 3), touch.pauseObj);
+		Child(Button("BackToMenu", 0, 3, "BackToMenu", 1.4f, 3), touch.pauseObj);
 		Child(Button("Retry", 0, -2, "Retry", 1.4f, 3), touch.pauseObj);
 		Button("Clock", -2.3f, 4.3f, "Time", 1);
 		Button("NabeSurpriseButton", 2.3f, 4.3f, "NabeSurprise", 1);

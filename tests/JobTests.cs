@@ -242,6 +242,7 @@ public class JobTests
 		Assert.Equal(0, Time.timeScale);
 		Has(game.Play("tap BackToMenu"), "scene DifficultySelect");
 		Assert.Equal(1, Time.timeScale);
+		Lacks(game.Play("wait 10"), "scene MainStage");
 	}
 
 	[Fact]
