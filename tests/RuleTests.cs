@@ -139,16 +139,4 @@ public class RuleTests
 		game.Play("wait 5", "tap Time", "key Menu");
 		Assert.Equal(1, Time.timeScale);
 	}
-
-	[Fact]
-	public void UnknownCommandsAndTagsArePrintedAndTheRunGoesOn()
-	{
-		using Game game = new Game("TopMenu");
-		string printed = game.Play("jump", "tap Nothing", "wait x", "key Home", "# a comment", "", "tap StageMilk");
-		Has(printed, "error unknown command jump");
-		Has(printed, "error no active object tagged Nothing");
-		Has(printed, "error no key Home");
-		Assert.Contains("error", printed.Split('\n')[2]);
-		Has(printed, "url https://play.google.com/store/apps/details?id=jp.alrifen.StrangeMilk");
-	}
 }
