@@ -206,7 +206,7 @@ public class JobTests
 		Assert.True(Find("DestroyEffect(Clone)") && Find("MushiEki(Clone)"));
 		Assert.True(game.Until(() => GameControl.isGameOver, 80));
 		Assert.True(Time.timeSinceLevelLoad < 90);
-		Has(game.All, "stop GameControl");
+		Has(game.Play("wait 0.1"), "stop GameControl");
 	}
 
 	[Fact]

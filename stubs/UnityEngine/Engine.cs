@@ -83,7 +83,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Running()) if (IsRunning(b)) Send(b, message, args);
 		}
 
-		// One frame: physics, Start, Update, coroutines (the newest first), then Destroy and the scene load.
+		// One frame: physics, Start, Update, coroutines (in the order they were started), then Destroy and the scene load.
 		public static void Step()
 		{
 			frame++;
@@ -94,8 +94,7 @@ namespace UnityEngine
 				if (!b.started && IsRunning(b)) { b.started = true; Send(b, "Start"); }
 			foreach (MonoBehaviour b in Running())
 				if (b.started && IsRunning(b)) Send(b, "Update");
-			// The newest first: of the coroutines that set one value each frame, the oldest has the last word.
-			foreach (Coroutine c in Enumerable.Reverse(coroutines.ToList()))
+			foreach (Coroutine c in coroutines.ToList())
 				if (!c.done && c.frame != frame && Ready(c)) Advance(c);
 			coroutines.RemoveAll(c => c.done);
 			foreach (var d in doomed.Where(d => d.due <= Time.now + 1e-6).ToList())

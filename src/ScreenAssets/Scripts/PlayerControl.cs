@@ -49,6 +49,7 @@ public class PlayerControl : MonoBehaviour
     bool isNabeMabataki;
     bool isNabeBlue;
     bool isMushiIn;
+    bool isNabeShake;
 
     // AdmobManager
     GoogleMobileAdsManager admobScript;
@@ -107,7 +108,7 @@ public class PlayerControl : MonoBehaviour
             acc = Input.acceleration.x * Time.deltaTime * 7;  // iPhone加速度センサー
             transform.Translate(new Vector3(acc, 0, 0));
         }
-        else
+        else if (isNabeBlue && !isNabeShake)
             StartCoroutine(NabePause());
 
         float clampedX = Mathf.Clamp(transform.position.x, -2f, 2f);
@@ -118,6 +119,7 @@ public class PlayerControl : MonoBehaviour
 
     public virtual System.Collections.IEnumerator NabePause()
     {               
+        isNabeShake = true;
         float startTime = Time.timeSinceLevelLoad;
         float elapsedTime = 0;
         float basePosition = gameObject.transform.position.x;
@@ -135,6 +137,7 @@ public class PlayerControl : MonoBehaviour
         }
 
         nabePause = false;
+        isNabeShake = false;
     }
 
     //カレなどのスプラッシュ
