@@ -106,7 +106,7 @@ public class MushiControl : MonoBehaviour {
 	}
 	
 	public IEnumerator Zoom(float maxSize) {
-		while ( transform.localScale.x <= maxSize )  
+		while ( transform.localScale.x <= maxSize - 0.01f )  
 		{
 			transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(maxSize, 0.01f, maxSize), Time.deltaTime * 0.5f);
 		yield return null;

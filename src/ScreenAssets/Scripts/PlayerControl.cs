@@ -318,6 +318,7 @@ public class PlayerControl : MonoBehaviour
                 if (!GameControl.isGameClear && !isMushiIn)
                 {
                     isMushiIn = true;
+                    Destroy(other.gameObject);
                     audio.PlayOneShot(kinokoScremSound, GameSetting.SoundSetting());
                     isNabeMabataki = false;       
                     GObj.renderer.material.SetTextureOffset("_MainTex", (Vector2)NabeziziTexPosition[7]);
@@ -341,7 +342,7 @@ public class PlayerControl : MonoBehaviour
                 }
                 break;
         }
-        Destroy(other.gameObject);
+        if (other) Destroy(other.gameObject);
     }
 
     // ナベジジ青い→虫or魚キノコをとった場合

@@ -26,6 +26,7 @@ public class TopLogoFade : MonoBehaviour {
 	}
 
 	public virtual IEnumerator FadeIn (){
+		if(alphaValue >= 1) yield break;
 		alphaValue += 0.5f*Time.deltaTime;
 		if(alphaValue >= 1) {
 			yield return new WaitForSeconds(0.5f);
@@ -34,6 +35,7 @@ public class TopLogoFade : MonoBehaviour {
 	}
 
 	public virtual IEnumerator FadeOut (){
+		if(alphaValue <= 0) yield break;
 		alphaValue -= 0.5f*Time.deltaTime;
 		if(alphaValue <= 0) {
 			yield return new WaitForSeconds(0.5f);

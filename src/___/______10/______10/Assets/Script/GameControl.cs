@@ -384,6 +384,7 @@ public class GameControl : MonoBehaviour {
         while(true) {
 
             yield return new WaitForSeconds(Random.Range(30, 15));
+            if (!isObjCount) break;
 
             int wSoundValue = Random.Range(0, anotherSound.Length);
 
