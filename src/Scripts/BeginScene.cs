@@ -22,10 +22,9 @@ public class BeginScene : MonoBehaviour {
 	/// </summary>
 	public void Start () {
 
-		int ax = 1;
-		Color calphax = renderer.material.color;
-		calphax.a = ax;
-		renderer.material.color = calphax;
+		Color calpha = renderer.material.color;
+		calpha.a = 1;
+		renderer.material.color = calpha;
 
 		StartCoroutine (Vanish());
 	}

@@ -160,7 +160,7 @@ public class GameControl : MonoBehaviour {
         if (GameSetting.GameLevel >= 4)
         {
             // ランキングAPIで送る
-            Kayac.Lobi.SDK.LobiRankingAPIBridge.SendRanking(name, "SendRankingCallback", "get_point", (long)GuiDisplay.score);
+            Kayac.Lobi.SDK.LobiRankingAPIBridge.SendRanking(name, "SendRankingCallback", "get_point", GuiDisplay.score);
 
             // ランキング１０位まではローカルに保存
             int changeValueMin = 0;
@@ -252,9 +252,8 @@ public class GameControl : MonoBehaviour {
         }
 
         // 初期化
-        float eulerAny = maxTime;
         Vector3 eulerAnyRotate = timeHariObj.transform.eulerAngles;
-        eulerAnyRotate.y = eulerAny;
+        eulerAnyRotate.y = maxTime;
         timeHariObj.transform.eulerAngles = eulerAnyRotate;
 
     }
@@ -354,9 +353,8 @@ public class GameControl : MonoBehaviour {
                 levelText.text = "<=>=?" + timeCount;                                       // エンドレスモードの経過時間表記
 
                 isTimeLimitAnimation = false;
-                float qy = 359;                                                             // すぐタイム１に移行させる
                 Vector3 eulerAny = timeHariObj.transform.eulerAngles;
-                eulerAny.y = qy;
+                eulerAny.y = 359;                                                           // すぐタイム１に移行させる
                 timeHariObj.transform.eulerAngles = eulerAny;
 
                 FallObjectControl.fallMushiMaxWaitTime[GameSetting.GameLevel] = fMaxTime; // 元に戻たす

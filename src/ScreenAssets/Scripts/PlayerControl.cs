@@ -183,9 +183,8 @@ public class PlayerControl : MonoBehaviour
                     GuiDisplay.score += GuiDisplay.needCallotScore;
                     scorePlusText.text = RuntimeServices.op_Addition(":", GuiDisplay.needCallotScore.ToString());
 
-                    int alpha;
                     var v = scorePlusText.renderer.material.color;
-                    v.a = alpha = 1;
+                    v.a = 1;
                     scorePlusText.renderer.material.color = v;
 
                     Instantiate(needIconObj[0], getEffectPos.position, needIconObj[0].transform.rotation);
@@ -220,9 +219,8 @@ public class PlayerControl : MonoBehaviour
                     GuiDisplay.score += GuiDisplay.needOnionScore;
                     scorePlusText.text = RuntimeServices.op_Addition(":", GuiDisplay.needOnionScore.ToString());
 
-                    int alpha;
                     var v = scorePlusText.renderer.material.color;
-                    v.a = alpha = 1;
+                    v.a = 1;
                     scorePlusText.renderer.material.color = v;   
 
                     Instantiate(needIconObj[1], getEffectPos.position, needIconObj[1].transform.rotation);
@@ -257,9 +255,8 @@ public class PlayerControl : MonoBehaviour
                     GuiDisplay.score += GuiDisplay.needPotetoScore;
                     scorePlusText.text = RuntimeServices.op_Addition(":", GuiDisplay.needPotetoScore.ToString());
 
-                    int alpha;
                     var v = scorePlusText.renderer.material.color;
-                    v.a = alpha = 1;
+                    v.a = 1;
                     scorePlusText.renderer.material.color = v;   
 
                     Instantiate(needIconObj[2], getEffectPos.position, needIconObj[2].transform.rotation);
@@ -294,9 +291,8 @@ public class PlayerControl : MonoBehaviour
                     GuiDisplay.score += GuiDisplay.needMeetScore;
                     scorePlusText.text = RuntimeServices.op_Addition(":", GuiDisplay.needMeetScore.ToString());
 
-                    int alpha;
                     var v = scorePlusText.renderer.material.color;
-                    v.a = alpha = 1;
+                    v.a = 1;
                     scorePlusText.renderer.material.color = v;
 
                     Instantiate(needIconObj[3], getEffectPos.position, needIconObj[3].transform.rotation);
@@ -427,9 +423,8 @@ public class PlayerControl : MonoBehaviour
                 }
                 else
                 {
-                    int alpha;
                     var v = gameObject.transform.position;
-                    v.x = alpha = 0;
+                    v.x = 0;
                     gameObject.transform.position = v;
 
                     NabeFutaObj.SetActiveRecursively(true);

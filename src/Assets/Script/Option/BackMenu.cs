@@ -37,10 +37,10 @@ public class BackMenu : MonoBehaviour {
 		string hitTag = this.hit.transform.gameObject.tag;
 		if (hitTag == "Mushi") {
 			matchObject = this.hit.transform.gameObject;
-			GameObject effectObject = (GameObject)(Instantiate(DestroyEffect, matchObject.transform.position, Quaternion.identity));
+			GameObject effectObject = (GameObject)Instantiate(DestroyEffect, matchObject.transform.position, Quaternion.identity);
 			Destroy(matchObject);
 			audio.PlayOneShot(theClip, 0.4f * GameSetting.SoundSetting());
-			GameObject splashObject = (GameObject)(Instantiate(this.MushiEki, matchObject.transform.position, Quaternion.Euler(0, Random.Range (0, 359), 0)));
+			GameObject splashObject = (GameObject)Instantiate(this.MushiEki, matchObject.transform.position, Quaternion.Euler(0, Random.Range (0, 359), 0));
 			splashObject.transform.localScale = new Vector3(0.3f, 1, 0.3f);
 			yield return new WaitForSeconds(0.5f);
 			if(textObj != null) textObj.SetActiveRecursively(false);
@@ -54,24 +54,21 @@ public class BackMenu : MonoBehaviour {
 				pageNo += 1;
 				audio.PlayOneShot(sePageClik, GameSetting.SoundSetting());
 				if(pageNo >= 4) pageNo = 0;
-				int page = pageNo;
-				if (page == 0) {
+				if (pageNo == 0) {
 					tutorialObj.renderer.sharedMaterial = tutorialTex1;
 					pageNoText.text = "1";
 				}
-				else if (page == 1) {
+				else if (pageNo == 1) {
 					tutorialObj.renderer.sharedMaterial = tutorialTex2;
 					pageNoText.text = "2";
 				}
-				else if (page == 2) {
+				else if (pageNo == 2) {
 					tutorialObj.renderer.sharedMaterial = tutorialTex3;
 					pageNoText.text = "3";
 				}
-				else if (page == 3) {
+				else if (pageNo == 3) {
 					tutorialObj.renderer.sharedMaterial = tutorialTex4;
 					pageNoText.text = "4";
-				}
-				else {
 				}
 			}
 		}

@@ -10,26 +10,16 @@ public class DisplayRanking : MonoBehaviour {
 	}
 
 	public virtual void Start () {
-		var cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank1");
-		rankText[0].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank2");
-		rankText[1].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank3");
-		rankText[2].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank4");
-		rankText[3].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank5");
-		rankText[4].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank6");
-		rankText[5].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank7");
-		rankText[6].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank8");
-		rankText[7].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank9");
-		rankText[8].text = cashTextString1.ToString();
-		cashTextString1 = PlayerPrefs.GetInt("Nabezizi_Rank10");
-		rankText[9].text = cashTextString1.ToString();
+		rankText[0].text = PlayerPrefs.GetInt("Nabezizi_Rank1").ToString();
+		rankText[1].text = PlayerPrefs.GetInt("Nabezizi_Rank2").ToString();
+		rankText[2].text = PlayerPrefs.GetInt("Nabezizi_Rank3").ToString();
+		rankText[3].text = PlayerPrefs.GetInt("Nabezizi_Rank4").ToString();
+		rankText[4].text = PlayerPrefs.GetInt("Nabezizi_Rank5").ToString();
+		rankText[5].text = PlayerPrefs.GetInt("Nabezizi_Rank6").ToString();
+		rankText[6].text = PlayerPrefs.GetInt("Nabezizi_Rank7").ToString();
+		rankText[7].text = PlayerPrefs.GetInt("Nabezizi_Rank8").ToString();
+		rankText[8].text = PlayerPrefs.GetInt("Nabezizi_Rank9").ToString();
+		rankText[9].text = PlayerPrefs.GetInt("Nabezizi_Rank10").ToString();
 	}
 
 	public virtual void Main (){
