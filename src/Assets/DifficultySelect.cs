@@ -79,17 +79,15 @@ public class DifficultySelect : MonoBehaviour {
 			curryIconObj[4].SetActiveRecursively(true);
 			
 			curryNum = GameSetting.GameLevel;
-			float tempMoveSet = -currySpace*curryNum;
 			Vector3 tempCurryPos = curryObj.transform.position;
-			tempCurryPos.x = tempMoveSet;
+			tempCurryPos.x = -currySpace*curryNum;
 			curryObj.transform.position = tempCurryPos;
 			}else{
 			curryIconObj[4].SetActiveRecursively(false);
 			curryNum = GameSetting.GameLevel;
-			float tempMoveSet2 = -currySpace*curryNum;
-			Vector3 tempCurryPos2 = curryObj.transform.position;
-			tempCurryPos2.x = tempMoveSet2;
-			curryObj.transform.position = tempCurryPos2;
+			Vector3 tempCurryPos = curryObj.transform.position;
+			tempCurryPos.x = -currySpace*curryNum;
+			curryObj.transform.position = tempCurryPos;
 			}
 
 			if(openLevel>=4)
@@ -189,8 +187,8 @@ public class DifficultySelect : MonoBehaviour {
 									//Se
 									audio.PlayOneShot(mushiPushSound,0.7f*GameSetting.SoundSetting());
 
-									GameObject effectObject2 = (GameObject)Instantiate(MushiEki, matchObject.transform.position, Quaternion.Euler(0,Random.Range(0,359),0));
-									effectObject2.transform.localScale = new Vector3(0.3f,1,0.3f);
+									GameObject splashObject = (GameObject)Instantiate(MushiEki, matchObject.transform.position, Quaternion.Euler(0,Random.Range(0,359),0));
+									splashObject.transform.localScale = new Vector3(0.3f,1,0.3f);
 
 									Destroy(effectObject,2);
 									matchObject = null;
@@ -202,15 +200,15 @@ public class DifficultySelect : MonoBehaviour {
 
 								else if (hit.transform.gameObject.tag =="Mushi") {
 										matchObject = hit.transform.gameObject;
-										GameObject effectObject3 = (GameObject)Instantiate(DestroyEffect, matchObject.transform.position, Quaternion.identity);
+										GameObject effectObject = (GameObject)Instantiate(DestroyEffect, matchObject.transform.position, Quaternion.identity);
 		
 									Destroy(matchObject);
 									//Se
 									audio.PlayOneShot(mushiPushSound,0.7f*GameSetting.SoundSetting());
-									GameObject effectObject4 = (GameObject)Instantiate(MushiEki, matchObject.transform.position, Quaternion.Euler(0,Random.Range(0,359),0));
-									effectObject4.transform.localScale = new Vector3(0.3f,1,0.3f);
+									GameObject splashObject = (GameObject)Instantiate(MushiEki, matchObject.transform.position, Quaternion.Euler(0,Random.Range(0,359),0));
+									splashObject.transform.localScale = new Vector3(0.3f,1,0.3f);
 
-									Destroy(effectObject3,2);
+									Destroy(effectObject,2);
 									matchObject = null;
 									yield return new WaitForSeconds(0.5f);
 									GameSetting.GameLevel = curryNum;

@@ -5,19 +5,19 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [Serializable]
-public class TouchObject : UnityEngine.MonoBehaviour
+public class TouchObject : MonoBehaviour
 {
-	private UnityEngine.GameObject matchObject;
+	private GameObject matchObject;
 	
 	public RaycastHit hit;
 	
-	public UnityEngine.GameObject[] stageIconObj;
+	public GameObject[] stageIconObj;
 	
-	public UnityEngine.GameObject[] stageIconBgObj;
+	public GameObject[] stageIconBgObj;
 	
-	public UnityEngine.GameObject doorObj;
+	public GameObject doorObj;
 	
-	public UnityEngine.GameObject BlackScreenObj;
+	public GameObject BlackScreenObj;
 	
 	public AudioClip startSound;
 	
@@ -48,26 +48,26 @@ public class TouchObject : UnityEngine.MonoBehaviour
 	public virtual void Match()
 	{
 	    if(!isStart) {
-	        string flag = this.hit.transform.gameObject.tag;
-	        if(flag == "Stage1") {
+	        string hitTag = this.hit.transform.gameObject.tag;
+	        if(hitTag == "Stage1") {
 	            isStart = true;
 	            this.gameObject.audio.Stop();
 	            StartCoroutine(Stage1_On());
-	        }else if(flag == "StageMilk") {
+	        }else if(hitTag == "StageMilk") {
 	            if(AppInstalledCheck.CheckInstalledPackage("jp.alrifen.StrangeMilk")) {
 	                Application.OpenURL("strangemilk://startup");
 				}else{
 	                Application.OpenURL("https://play.google.com/store/apps/details?id=jp.alrifen.StrangeMilk");
 	            }
-	        }else if(flag == "StageXmas") {
+	        }else if(hitTag == "StageXmas") {
 	            if(AppInstalledCheck.CheckInstalledPackage("jp.alrifen.StrangeXmas")) {
 	                Application.OpenURL("strangexmas://startup");
 				}else{
 	                Application.OpenURL("https://play.google.com/store/apps/details?id=jp.alrifen.StrangeXmas");
 	            }
-	        }else if(flag == "Post") {
+	        }else if(hitTag == "Post") {
 	            Application.OpenURL("http://studio.example/ad/applink/app_a.html");
-	        }else if(flag == "SoundOption") {
+	        }else if(hitTag == "SoundOption") {
 	            ((SoundOption)this.hit.transform.gameObject.GetComponent(typeof(SoundOption))).ChangeFlag();
 	        }
 	    }

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [Serializable]
-public class VanishObject : UnityEngine.MonoBehaviour
+public class VanishObject : MonoBehaviour
 {
 	public float aValue;
 	
